@@ -206,6 +206,53 @@ namespace InvoiceBook
 		{
 			timer2.Enabled = true;			
 		}		
+		// Blendet die Form ein
+		private void timer1_Tick(object sender, System.EventArgs e)
+		{
+			_Opacty += 0.1;
+			if(_Opacty >= 1.0)
+			{
+				_Opacty = 1.0;
+				timer1.Enabled = false;
+			}
+			Opacity = _Opacty;
+		}
+		// Blendet die Form aus und schliesst sie
+		private void timer2_Tick(object sender, System.EventArgs e)
+		{
+			timer1.Enabled = false;
+			_Opacty -= 0.1;
+			if(_Opacty <= 0.0)
+			{
+				Opacity = 0;
+				timer2.Enabled = false;
+				Close();
+			}
+			else
+			{
+				Opacity = _Opacty;
+			}
+		}
+		// Verschieben der rahmenlosen Form über das RegisterLabel
+		private void RegisterLabel_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			_mouseDown = true;
+			_mouseCurrentPos = Control.MousePosition;
+			_formPos = Location;
+		}
+		private void RegisterLabel_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if(_mouseDown)
+			{
+				_mouseNewPos = Control.MousePosition;
+				_formNewPos = new Point(_formPos.X + _mouseNewPos.X - _mouseCurrentPos.X, _formPos.Y + _mouseNewPos.Y - _mouseCurrentPos.Y);
+				Location = _formNewPos;
+			}
+		}
+		private void RegisterLabel_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			_mouseDown = false;
+		}
 		// Besucht die Registry-Seite
 		private void pictureBox1_Click(object sender, System.EventArgs e)
 		{

@@ -362,15 +362,28 @@ namespace InvoiceBook
 			//Endsumme ist (aktuelle Rg-Summe)+(bisherige Rg-Summe)
 			_Endbetrag = _summe + _Endbetrag;
 			
-			// The title takes the number of the most recent call, so it shows the last entry
-			// number, not a count. With numbering from zero, three entries leave 2 in the title.
-			this.Text = _windowText + (_number);
+			// Die Nummerierung beginnt bei Null: der Titel zeigt die Anzahl der Rechnungen.
+			this.Text = _windowText + (_number + 1);
 			
 		}
 
 
 
 		#region RgForm Formular-Ereignisse
+		/// <summary>
+		/// Richtextbox links neben den Buttons anzeigen und die Endsumme anfügen
+		/// </summary>
+		/// <param name="sender">any object</param>
+		/// <param name="e">EventArgs</param>
+		private void RgForm_Load(object sender, EventArgs e)
+		{
+			_richText.Location = new Point(12, 43);
+			_richText.Size = new Size(685, 513);
+			_richText.ContextMenuStrip = contextMenuStrip1;
+			_richText.Text += "\nEndbetrag:\t\t" + String.Format("{0:C}", _Endbetrag) + "\n";
+			this.Controls.Add(_richText);
+		}
+
 		/// <summary>
 		/// Tastatauraktion
 		/// </summary>
@@ -400,6 +413,33 @@ namespace InvoiceBook
 			this.Close();
 		}
 
+
+
+
+		/// <summary>
+		/// Dialogfenster Speichern - die Liste wird als Text (UTF-8) gespeichert.
+		/// </summary>
+		/// <param name="sender">any object</param>
+		/// <param name="e">EventArgs</param>
+		private void speichernToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				SaveFileDialog _saveDialog = new SaveFileDialog();
+				_saveDialog.Filter = "Textdatei (*.txt)|*.txt|Alle Dateien (*.*)|*.*";
+				_saveDialog.FileName = "Rechnungsliste.txt";
+				if (_saveDialog.ShowDialog() == DialogResult.OK)
+				{
+					System.IO.File.WriteAllText(_saveDialog.FileName, _richText.Text, Encoding.UTF8);
+				}
+			}
+			catch(Exception _ex)
+			{
+				MessageBox.Show(_ex.Message,
+					"Fehler beim Speichern...",
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
+		}
 
 
 

@@ -1,0 +1,56 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace InvoiceBook.Tests
+{
+	/// <summary>Reaches the forms' designer fields and handlers, and answers modal windows from a timer.</summary>
+	static class Ui
+	{
+		const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+		public static T Get<T>(object o, string field)
+		{
+			return (T)o.GetType().GetField(field, All).GetValue(o);
+		}
+
+		public static object Call(object o, string method, params object[] args)
+		{
+			return o.GetType().GetMethod(method, All).Invoke(o, args);
+		}
+
+		public static void German()
+		{
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+		}
+
+		/// <summary>Once a visible form with this caption (or of this type) is open, runs act on it.</summary>
+		public static void OnOpen(Func<Form, bool> match, Action<Form> act)
+		{
+			var timer = new System.Windows.Forms.Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Visible && match(f))
+					{
+						timer.Dispose();
+						act(f);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		public static void OnBox(string caption, Action<Form> act)
+		{
+			OnOpen(f => f.Text == caption, act);
+		}
+	}
+}
