@@ -365,6 +365,7 @@ namespace InvoiceBook
 				_radioButton[i].Text = i.ToString();							// Startinhalt
 				_radioButton[i].Location = new Point(y,19);						// x,y
 				_radioButton[i].AutoSize = true;
+				_radioButton[i].Size = _radioButton[i].PreferredSize;	// Mono wendet AutoSize hier nicht an
 				gB_Noten.Controls.Add(_radioButton[i]);
 				y +=38;
 			}
@@ -434,8 +435,8 @@ namespace InvoiceBook
 				msgMail.Subject = _programmBereich; 	// Betreff jeweil, je nach Bereich bis auf (meldung)
 				msgMail.Body =	"\nAuswahltext: "+cB_Auswahl.Text+
 					"\n\nMeldung:\n\n"+rTBox.Text+"\n\nSchulnote: "+_note+_userToken;  												
-				string host = "smtp.ionos.de";
-				int port = 587;
+				string host = Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.ionos.de";
+				int port = Convert.ToInt32(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587");
 				smtp = new SmtpClient(host,port);
 
 				smtp.SendCompleted += new SendCompletedEventHandler(_sendCompletedCallback);

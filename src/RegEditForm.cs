@@ -226,8 +226,8 @@ namespace InvoiceBook
                         mailMessage.Body = ANET;
 
                         //der smtpserver!
-                        string host = "smtp.ionos.de";
-                        int port = 587;
+                        string host = Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.ionos.de";
+                        int port = Convert.ToInt32(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587");
                         System.Net.Mail.SmtpClient smtpClient = new System.Net.Mail.SmtpClient(host, port);
                         smtpClient.SendCompleted += new
                          System.Net.Mail.SendCompletedEventHandler(_sendCompletedCallback);
