@@ -380,7 +380,7 @@ namespace InvoiceBook
 			_richText.Location = new Point(12, 43);
 			_richText.Size = new Size(685, 513);
 			_richText.ContextMenuStrip = contextMenuStrip1;
-			_richText.Text += "\nEndbetrag:\t\t" + String.Format("{0:C}", _Endbetrag) + "\n";
+			_richText.Text += "\nEndbetrag:\t" + String.Format("{0:C}", _Endbetrag) + "\n";
 			this.Controls.Add(_richText);
 		}
 

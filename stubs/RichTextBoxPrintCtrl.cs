@@ -19,7 +19,7 @@ namespace RichTextBoxPrintCtrl
 			using (StringFormat format = new StringFormat(StringFormatFlags.LineLimit))
 			using (Brush brush = new SolidBrush(ForeColor))
 			{
-				format.SetTabStops(0, new float[] { 60 });
+				format.SetTabStops(0, new float[] { 50 });
 				int chars, lines;
 				e.Graphics.MeasureString(text, Font, e.MarginBounds.Size, format, out chars, out lines);
 				e.Graphics.DrawString(text.Substring(0, chars), Font, brush, e.MarginBounds, format);

@@ -24,6 +24,17 @@ namespace InvoiceBook.Tests
 			return o.GetType().GetMethod(method, All).Invoke(o, args);
 		}
 
+		public static T Find<T>(Control root, Func<T, bool> match) where T : Control
+		{
+			foreach (Control c in root.Controls)
+			{
+				T hit = c as T != null && match((T)c) ? (T)c : Find(c, match);
+				if (hit != null)
+					return hit;
+			}
+			return null;
+		}
+
 		public static void German()
 		{
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
