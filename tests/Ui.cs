@@ -59,9 +59,17 @@ namespace InvoiceBook.Tests
 			timer.Start();
 		}
 
-		public static void OnBox(string caption, Action<Form> act)
+		/// <summary>Opens a dialog from the main window's menu, as a user does, and runs act on it once shown.</summary>
+		public static void Open<T>(Form1 main, string menu, Func<T, bool> ready, Action<T> act) where T : Form
 		{
-			OnOpen(f => f.Text == caption, act);
+			OnOpen(f => f is T && ready((T)f), f => act((T)f));
+			Get<ToolStripMenuItem>(main, menu).PerformClick();
+		}
+
+		/// <summary>Once a message box with this caption shows, runs act and closes it.</summary>
+		public static void OnBox(string caption, Action act)
+		{
+			OnOpen(f => f.Text == caption, f => { act(); f.Close(); });
 		}
 	}
 }
