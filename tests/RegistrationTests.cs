@@ -39,7 +39,7 @@ namespace InvoiceBook.Tests
 			string registry = Tree(Registry.CurrentUser);
 			string key = null;
 			bool shortMarked = true, wrongMarked = false, okMarked = true, boxShown = false;
-			Ui.OnOpen(f => f.Text == "Name?" || f.Text.StartsWith("Vielen Dank") || f.Text.StartsWith("Fehler"), f => { boxShown = true; f.Close(); });
+			var anyBox = Ui.OnOpen(f => f.Text == "Name?" || f.Text.StartsWith("Vielen Dank") || f.Text.StartsWith("Fehler"), f => { boxShown = true; f.Close(); });
 			Ui.Open<RegEditForm>(main, "registrierenToolStripMenuItem", f => !Ui.Get<Timer>(f, "timer1").Enabled, form =>
 			{
 				var box = Ui.Get<TextBox>(form, "tBox_Reg");
@@ -55,6 +55,7 @@ namespace InvoiceBook.Tests
 				form.Close();
 			});
 			main.Close();
+			anyBox.Dispose();
 
 			Assert.Equal("XYZ-99-AAAAAAA-BBB-CCCCC-DDDDD", key);
 			Assert.False(shortMarked);

@@ -40,8 +40,8 @@ namespace InvoiceBook.Tests
 			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
 		}
 
-		/// <summary>Once a visible form with this caption (or of this type) is open, runs act on it.</summary>
-		public static void OnOpen(Func<Form, bool> match, Action<Form> act)
+		/// <summary>Once a visible form that matches is open, runs act on it; dispose the timer to stop waiting.</summary>
+		public static System.Windows.Forms.Timer OnOpen(Func<Form, bool> match, Action<Form> act)
 		{
 			var timer = new System.Windows.Forms.Timer { Interval = 50 };
 			timer.Tick += delegate
@@ -57,6 +57,7 @@ namespace InvoiceBook.Tests
 				}
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>Opens a dialog from the main window's menu, as a user does, and runs act on it once shown.</summary>
