@@ -88,15 +88,23 @@ namespace InvoiceBook
 		{
 			RgForm _rgForm = new RgForm();
 			int _number = 0;
-			foreach (DataGridViewRow _row in dataGridView1.Rows)
+			try
 			{
-				if (!_row.IsNewRow)
+				foreach (DataGridViewRow _row in dataGridView1.Rows)
 				{
-					_rgForm._RgUebergeben("Fällige Rechnungen: ", _number++, Convert.ToString(_row.Cells[0].Value),
-						Convert.ToString(_row.Cells[1].Value), Convert.ToDouble(_row.Cells[2].Value), Convert.ToString(_row.Cells[3].Value));
+					if (!_row.IsNewRow)
+					{
+						_rgForm._RgUebergeben("Fällige Rechnungen: ", _number++, Convert.ToString(_row.Cells[0].Value),
+							Convert.ToString(_row.Cells[1].Value), Convert.ToDouble(_row.Cells[2].Value), Convert.ToString(_row.Cells[3].Value));
+					}
 				}
+				_rgForm.ShowDialog(this);
 			}
-			_rgForm.ShowDialog(this);
+			catch (FormatException _ex)
+			{
+				MessageBox.Show("Bitte prüfen Sie die Beträge.\n" + _ex.Message, "Fehler in der Anwendung...",
+					MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			}
 		}
 
 		private void kennwortToolStripMenuItem_Click(object sender, EventArgs e)

@@ -31,6 +31,25 @@ namespace InvoiceBook.Tests
 			Assert.Contains("Endbetrag:\t1.334,49 €", text);
 		}
 
+		[Fact]
+		public void AnAmountThatIsNoNumberIsRefusedWithABox()
+		{
+			Ui.German();
+			var main = new Form1();
+			main.Show();
+			Ui.Get<DataGridView>(main, "dataGridView1").Rows.Add("Müller GmbH", "R-1001", "abc", "15.01.2027");
+			bool refused = false, listed = false;
+			Ui.OnBox("Fehler in der Anwendung...", () => refused = true);
+			var list = Ui.OnOpen(f => f is RgForm, f => { listed = true; f.Close(); });
+
+			Ui.Get<ToolStripMenuItem>(main, "rgListeToolStripMenuItem").PerformClick();
+			list.Dispose();
+			main.Close();
+
+			Assert.True(refused);
+			Assert.False(listed);
+		}
+
 		static RgForm ShownList(int invoices)
 		{
 			Ui.German();
