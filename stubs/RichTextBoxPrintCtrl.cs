@@ -20,9 +20,8 @@ namespace RichTextBoxPrintCtrl
 			// Mono's printer graphics place and size text as if a display unit (1/100 inch) were
 			// a point (1/72 inch); the text is scaled back here. Lines are not wrapped.
 			float scale = Type.GetType("Mono.Runtime") != null && e.Graphics.DpiY != 96 ? 0.72f : 1f;
-			Rectangle margins = e.MarginBounds;
-			RectangleF area = new RectangleF(margins.X * scale, margins.Y * scale, margins.Width * scale, margins.Height * scale);
-			float y = area.Top;
+			float left = e.MarginBounds.Left * scale, top = e.MarginBounds.Top * scale, bottom = e.MarginBounds.Bottom * scale;
+			float y = top;
 			using (Font font = new Font(Font.FontFamily, Font.Size * scale, Font.Style))
 			using (StringFormat format = new StringFormat())
 			using (Brush brush = new SolidBrush(ForeColor))
@@ -34,9 +33,9 @@ namespace RichTextBoxPrintCtrl
 					int next = end < 0 ? charTo : end + 1;
 					string line = Text.Substring(charFrom, next - charFrom).TrimEnd('\n');
 					float height = e.Graphics.MeasureString(line + " ", font, PointF.Empty, format).Height;
-					if (y + height > area.Bottom && y > area.Top)
+					if (y + height > bottom && y > top)
 						break;
-					e.Graphics.DrawString(line, font, brush, area.Left, y, format);
+					e.Graphics.DrawString(line, font, brush, left, y, format);
 					y += height;
 					charFrom = next;
 				}
