@@ -463,7 +463,8 @@ namespace InvoiceBook
 					//Erstelle eine druckfreundliche Hintergrund-Einstellung ...
 					this._richText.BackColor = this._backDruck;
 					this._richText.ForeColor = this._foreDruck;
-					//Druck-Vorgang starten 
+					//Druck-Vorgang starten (eigener Controller: Mono behält sonst den der Seitenansicht)
+					printDocument1.PrintController = new System.Drawing.Printing.StandardPrintController();
 					printDocument1.Print();
 
 					//Rückführung auf die Grundeinstellungen 
