@@ -45,7 +45,7 @@ namespace InvoiceBook.Tests
 			foreach (var menu in new[] { "rgListeToolStripMenuItem", "registrierenToolStripMenuItem", "feedBackToolStripMenuItem", "kennwortToolStripMenuItem" })
 			{
 				// FeedBack ignores a close while it fades in, so it is answered once faded in.
-				Ui.OnOpen(f => f.Owner == main && !(f is FeedBack && !Ui.Get<bool>(f, "_windowClose")), dialog =>
+				Ui.Open<Form>(main, menu, f => f.Owner == main && !(f is FeedBack && !Ui.Get<bool>(f, "_windowClose")), dialog =>
 				{
 					foreach (bool f1 in new[] { true, false })
 					{
@@ -57,7 +57,6 @@ namespace InvoiceBook.Tests
 					}
 					dialog.Close();
 				});
-				Ui.Get<ToolStripMenuItem>(main, menu).PerformClick();
 			}
 			AppDomain.CurrentDomain.SetData("help", seen.ToArray());
 			main.Close();

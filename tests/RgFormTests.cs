@@ -20,9 +20,8 @@ namespace InvoiceBook.Tests
 			grid.Rows.Add("Müller GmbH", "R-1001", 1234.5, "15.01.2027");
 			grid.Rows.Add("Bäcker KG", "R-2002", 99.99, "20.01.2027");
 			string text = null, title = null;
-			Ui.OnOpen(f => f is RgForm, f => { text = ((RgForm)f)._richText.Text; title = f.Text; f.Close(); });
 
-			Ui.Get<ToolStripMenuItem>(main, "rgListeToolStripMenuItem").PerformClick();
+			Ui.Open<RgForm>(main, "rgListeToolStripMenuItem", f => true, f => { text = f._richText.Text; title = f.Text; f.Close(); });
 			main.Close();
 
 			Assert.Equal("Fällige Rechnungen: 2", title);
@@ -40,10 +39,8 @@ namespace InvoiceBook.Tests
 			Ui.Get<DataGridView>(main, "dataGridView1").Rows.Add("Müller GmbH", "R-1001", "abc", "15.01.2027");
 			bool refused = false, listed = false;
 			Ui.OnBox("Fehler in der Anwendung...", () => refused = true);
-			var list = Ui.OnOpen(f => f is RgForm, f => { listed = true; f.Close(); });
 
-			Ui.Get<ToolStripMenuItem>(main, "rgListeToolStripMenuItem").PerformClick();
-			list.Dispose();
+			Ui.Open<RgForm>(main, "rgListeToolStripMenuItem", f => true, f => { listed = true; f.Close(); }).Dispose();
 			main.Close();
 
 			Assert.True(refused);

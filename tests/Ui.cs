@@ -60,11 +60,12 @@ namespace InvoiceBook.Tests
 			return timer;
 		}
 
-		/// <summary>Opens a dialog from the main window's menu, as a user does, and runs act on it once shown.</summary>
-		public static void Open<T>(Form1 main, string menu, Func<T, bool> ready, Action<T> act) where T : Form
+		/// <summary>Opens a dialog from the main window's menu, as a user does, and runs act on it once shown; dispose the timer if it never shows.</summary>
+		public static System.Windows.Forms.Timer Open<T>(Form1 main, string menu, Func<T, bool> ready, Action<T> act) where T : Form
 		{
-			OnOpen(f => f is T && ready((T)f), f => act((T)f));
+			var timer = OnOpen(f => f is T && ready((T)f), f => act((T)f));
 			Get<ToolStripMenuItem>(main, menu).PerformClick();
+			return timer;
 		}
 
 		/// <summary>Once a message box with this caption shows, runs act and closes it.</summary>
