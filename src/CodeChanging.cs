@@ -264,6 +264,10 @@ namespace InvoiceBook
         text_PW_Old.BackColor = _color;
         lab_Info.Text = "Bitte vergeben Sie ein Kennwort, beachten Sie dabei die Groß -und Kleinschreibung.";
       }
+      else
+      {
+        _ret.Close();
+      }
     }
     //---
     private void CodeChanging_KeyDown(object sender, KeyEventArgs e)
@@ -334,6 +338,7 @@ namespace InvoiceBook
 
             if (_registryKey != null)
             {
+              _registryKey.Close();
               // aus der Registry entfernen ...
               Microsoft.Win32.Registry.CurrentUser.DeleteSubKey(_registryPfad);
 
@@ -379,6 +384,7 @@ namespace InvoiceBook
       hlp._hlpTextTwo(_msg, 3, 4);
 
       hlp.ShowDialog();
+      hlp.Dispose();
     }
     //---
     /* ********************************************************************** */

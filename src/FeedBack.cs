@@ -438,9 +438,11 @@ namespace InvoiceBook
 				string host = Environment.GetEnvironmentVariable("SMTP_HOST") ?? "smtp.ionos.de";
 				int port = Convert.ToInt32(Environment.GetEnvironmentVariable("SMTP_PORT") ?? "587");
 				smtp = new SmtpClient(host,port);
+				smtp.EnableSsl = true;
 
 				smtp.SendCompleted += new SendCompletedEventHandler(_sendCompletedCallback);
-				smtp.Credentials = new NetworkCredential("DueInvoice@dueinvoice.example","<SMTP_PASSWORD>");
+				smtp.SendCompleted += delegate { msgMail.Dispose(); smtp.Dispose(); };
+				smtp.Credentials = new NetworkCredential("DueInvoice@dueinvoice.example",Environment.GetEnvironmentVariable("SMTP_PASSWORD"));
 				smtp.SendAsync(msgMail,_mailSubject);									// Asenchron
 			}
 			catch(Exception err)
@@ -466,6 +468,7 @@ namespace InvoiceBook
 			_frmHelp = new FrmHelp();                           		// ein Objekt für das Formular
 			_frmHelp._hlpTextTwo(rm.GetString("rgFeedBack"),4,3);   // Übergabe, Index angeben
 			_frmHelp.ShowDialog();										        // zeigt das Formular in der Anwendung
+			_frmHelp.Dispose();
 		}
 		
 		#endregion		

@@ -391,6 +391,7 @@ namespace InvoiceBook
             frmHelp = new FrmHelp();
             frmHelp._hlpTextTwo(rm.GetString("rgProduktRegistrieren"), 4, 2);
             frmHelp.ShowDialog();
+            frmHelp.Dispose();
         }
     }
 }

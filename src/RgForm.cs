@@ -465,11 +465,16 @@ namespace InvoiceBook
 					this._richText.ForeColor = this._foreDruck;
 					//Druck-Vorgang starten (eigener Controller: Mono behält sonst den der Seitenansicht)
 					printDocument1.PrintController = new System.Drawing.Printing.StandardPrintController();
-					printDocument1.Print();
-
-					//Rückführung auf die Grundeinstellungen 
-					this._richText.BackColor = this._backGrund;
-					this._richText.ForeColor = this._foreGrund;
+					try
+					{
+						printDocument1.Print();
+					}
+					finally
+					{
+						//Rückführung auf die Grundeinstellungen 
+						this._richText.BackColor = this._backGrund;
+						this._richText.ForeColor = this._foreGrund;
+					}
 				}
 			}
 			catch(Exception _ex)
@@ -558,6 +563,7 @@ namespace InvoiceBook
 				_help = new FrmHelp();
 				_help._hlpTextTwo(_ResManager.GetString("rgListe"), 1, 5 );
 				_help.ShowDialog();
+				_help.Dispose();
 
 			}
 			catch(Exception _ex)
