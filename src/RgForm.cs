@@ -7,7 +7,6 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using RichTextBoxPrintCtrl;
-using FrmHelp = InvoiceBook.FrmHelp;
 
 namespace InvoiceBook
 {
@@ -239,7 +238,7 @@ namespace InvoiceBook
 
 		#region Implementierung des IDisposable Interfaces
 		/// <summary> 
-		///发布此窗体使用的所有资源。
+		/// Gibt alle von diesem Formular verwendeten Ressourcen frei.
 		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
@@ -318,17 +317,10 @@ namespace InvoiceBook
 			checkPrint=0;
 			_Endbetrag = 0;
 			
-			Color normal = System.Drawing.SystemColors.Control;
-			_backGrund = normal;
-
-			Color grundSchrift = Color.Black;
-			_foreGrund = grundSchrift;
-			
-			Color druckHinter = Color.White;
-			_backDruck = druckHinter;
-
-			Color druckSchrift = Color.Black;
-			_foreDruck = druckSchrift;
+			_backGrund = SystemColors.Control;
+			_foreGrund = Color.Black;
+			_backDruck = Color.White;
+			_foreDruck = Color.Black;
 
 
 		}
@@ -451,7 +443,6 @@ namespace InvoiceBook
 		/// <remarks>Button druckenToolStripMenuItem_Click</remarks>
 		private void druckenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Exception ex = null;
 			try
 			{
 				
@@ -479,8 +470,7 @@ namespace InvoiceBook
 			}
 			catch(Exception _ex)
 			{
-				ex = _ex;
-				MessageBox.Show(ex.Message,
+				MessageBox.Show(_ex.Message,
 				"Fehler beim setzen der Einstellungen...",
 				MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
@@ -496,7 +486,6 @@ namespace InvoiceBook
 		/// <param name="e">EventArgs</param>
 		private void seitenansichtToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Exception ex = null;
 			try
 			{
 				
@@ -510,8 +499,7 @@ namespace InvoiceBook
 			}
 			catch(Exception _ex)
 			{
-				ex = _ex;
-				MessageBox.Show(ex.Message,
+				MessageBox.Show(_ex.Message,
 					"Fehler beim setzen der Einstellungen...",
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
@@ -526,15 +514,13 @@ namespace InvoiceBook
 		/// <param name="e">EventArgs</param>
 		private void seiteEinrichtenToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			Exception ex = null;
 			try
 			{
 				 pageSetupDialog1.ShowDialog();
 			}
 			catch(Exception _ex)
 			{
-				ex = _ex;
-				MessageBox.Show(ex.Message,
+				MessageBox.Show(_ex.Message,
 					"Fehler beim setzen der Einstellungen...",
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
@@ -552,7 +538,6 @@ namespace InvoiceBook
 		{
 			
 			FrmHelp _help = null;
-			Exception ex = null;
 			ResourceManager _ResManager=null;
 			try
 			{
@@ -568,8 +553,7 @@ namespace InvoiceBook
 			}
 			catch(Exception _ex)
 			{
-				ex = _ex;
-				MessageBox.Show(ex.Message,
+				MessageBox.Show(_ex.Message,
 					"Fehler in der Anwendung...",
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
@@ -585,7 +569,6 @@ namespace InvoiceBook
 		/// <param name="e"></param>
 		private void printDocument1_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e)
 		{
-			Exception ex = null;
 			try
 			{
 				// Print colours are set for every page here, so the preview, which does not go
@@ -614,8 +597,7 @@ namespace InvoiceBook
 			}
 			catch(Exception _ex)
 			{
-				ex = _ex;
-				MessageBox.Show(ex.Message,
+				MessageBox.Show(_ex.Message,
 					"Fehler beim setzen der Einstellungen...",
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
