@@ -250,23 +250,19 @@ namespace InvoiceBook
     /* ********************************************************************** */
     private void CodeChanging_Shown(object sender, EventArgs e)
     {
-      RegistryKey _ret = null;
-
       // Ist noch kein Kennwort aktiv?
-      _ret = Registry.CurrentUser; // HIVE
-      _ret = _ret.OpenSubKey(_registryPfad);
+      RegistryKey _registryKey = Registry.CurrentUser.OpenSubKey(_registryPfad); // HIVE
 
-      if (_ret == null) // nicht vorhanden...
+      if (_registryKey == null) // nicht vorhanden...
       {
         chk_NoKennwort.Enabled = false;
         text_PW_Old.Enabled = false;
-        Color _color = Color.LightGray;
-        text_PW_Old.BackColor = _color;
+        text_PW_Old.BackColor = Color.LightGray;
         lab_Info.Text = "Bitte vergeben Sie ein Kennwort, beachten Sie dabei die Groß -und Kleinschreibung.";
       }
       else
       {
-        _ret.Close();
+        _registryKey.Close();
       }
     }
     //---
@@ -281,22 +277,16 @@ namespace InvoiceBook
     /* ********************************************************************** */
     private void bnt_Ok_Click(object sender, EventArgs e)
     {
-      bool _true = true;
       RegistryKey _registryKey;
-      Exception _exp;
       string _encoderString;
       string _kennwortFromRegistry;
-          
-      _encoderString = null;
-      _registryKey = null;
-      _exp = null;
 
       // PRÜFEN OB DAS ALTE PASSWORT RICHTIG EINGEGEBEN WURDE .
       try
       {
         _kennwortFromRegistry = (string)Registry.GetValue(_basisSchluessel + _registryPfad, _registrySchluessel, "");
         
-        if (RB_Code.kennwortPruefen(_kennwortFromRegistry, text_PW_Old.Text) == _true)
+        if (RB_Code.kennwortPruefen(_kennwortFromRegistry, text_PW_Old.Text))
         {
           // Den IS-CHECKED ermittlen.
           if (chk_NoKennwort.Checked == false)
@@ -333,8 +323,7 @@ namespace InvoiceBook
           }
           else /* (chk_NoKennwort.Checked == true) */
           {
-            _registryKey = Registry.CurrentUser;
-            _registryKey = _registryKey.OpenSubKey(_registryPfad);
+            _registryKey = Registry.CurrentUser.OpenSubKey(_registryPfad);
 
             if (_registryKey != null)
             {
@@ -360,8 +349,7 @@ namespace InvoiceBook
       }
       catch (Exception _e)
       {
-        _exp = _e;
-        MessageBox.Show(_exp.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(_e.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
     }
     //---
@@ -407,8 +395,6 @@ namespace InvoiceBook
     //---
     private void text_PW_Old_KeyPress(object sender, KeyPressEventArgs e)
     {
-      Exception _exp = null;
-
       try
       {
         if (e.KeyChar == '\r')
@@ -419,16 +405,14 @@ namespace InvoiceBook
       }
       catch (Exception ex)
       {
-        _exp = ex;
-        MessageBox.Show(_exp.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(ex.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
     }
     //---
     private void text_PW_Old_TextChanged(object sender, EventArgs e)
     {
-      bool _true = true;
       // Wenn _CheckedChanged true ist.
-      if (chk_NoKennwort.Checked == _true)
+      if (chk_NoKennwort.Checked)
       {
         if (text_PW_Old.Text != String.Empty)
         {
@@ -443,8 +427,6 @@ namespace InvoiceBook
     //---
     private void text_PW_1_KeyPress(object sender, KeyPressEventArgs e)
     {
-      Exception _exp = null;
-
       try
       {
         if (e.KeyChar == '\r')
@@ -455,15 +437,12 @@ namespace InvoiceBook
       }
       catch (Exception ex)
       {
-        _exp = ex;
-        MessageBox.Show(_exp.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(ex.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
     }
     //---
     private void text_PW_2_KeyPress(object sender, KeyPressEventArgs e)
     {
-      Exception _exp = null;
-
       try
       {
         if (e.KeyChar == '\r')
@@ -474,27 +453,22 @@ namespace InvoiceBook
       }
       catch (Exception ex)
       {
-        _exp = ex;
-        MessageBox.Show(_exp.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(ex.Message, "Fehler beim setzen der Einstellungen...", MessageBoxButtons.OK, MessageBoxIcon.Warning);
       }
     }
     //---
     /* ********************************************************************** */
     private void chk_NoKennwort_CheckedChanged(object sender, EventArgs e)
     {
-      bool _true = true;
-      Color _txtBx_BkColor_White;
-
       // wurde der Haken im Check-Box gesetzt ? 
-      if (chk_NoKennwort.Checked == _true)
+      if (chk_NoKennwort.Checked)
       {
         // Input - Deaktivierung
         text_PW_1.Enabled = false;
         text_PW_2.Enabled = false;
         // Input - Hintergrundfarben
-        Color _sLight = Color.LightGray;
-        text_PW_1.BackColor = _sLight;
-        text_PW_2.BackColor = _sLight;
+        text_PW_1.BackColor = Color.LightGray;
+        text_PW_2.BackColor = Color.LightGray;
         // Input - Textfelder: auf Leer setzen.
         text_PW_1.Text = String.Empty;
         text_PW_2.Text = String.Empty;
@@ -506,10 +480,9 @@ namespace InvoiceBook
       {
         // Input - Aktivierung  
         text_PW_1.Enabled = true; text_PW_2.Enabled = true; 
-        _txtBx_BkColor_White = SystemColors.Info;
         // Input - Hintergrundfarben
-        text_PW_1.BackColor =_txtBx_BkColor_White;
-        text_PW_2.BackColor =_txtBx_BkColor_White;
+        text_PW_1.BackColor = SystemColors.Info;
+        text_PW_2.BackColor = SystemColors.Info;
 
         bnt_Ok.Text = "Jetzt: Kennwort ändern";
       }
