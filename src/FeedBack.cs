@@ -18,7 +18,7 @@ namespace InvoiceBook
 		
 		// Variablen
 		private string				_infoText, _note;
-		private double				_transparents;
+		private double				_opacity;
 		private bool				_windowClose;
 		private RadioButton[]		_radioButton;
 
@@ -70,7 +70,7 @@ namespace InvoiceBook
 			_infoText = string.Empty;
 			_note = string.Empty;
 			_radioButton = new RadioButton[7];		// Alle 6 Radiobutton-Felder
-			_transparents = 0;
+			_opacity = 0;
 			_windowClose = false;
 		}
 
@@ -357,17 +357,17 @@ namespace InvoiceBook
 		// Ereignismethoden
 		private void FeedBack_Load(object sender, System.EventArgs e)
 		{
-			int i, y = 10;
+			int i, x = 10;
 			cB_Auswahl.SelectedIndex = 0;										// Startindex
 			for(i=1;i<7;i++)
 			{
 				_radioButton[i] = new RadioButton();
 				_radioButton[i].Text = i.ToString();							// Startinhalt
-				_radioButton[i].Location = new Point(y,19);						// x,y
+				_radioButton[i].Location = new Point(x,19);						// x,y
 				_radioButton[i].AutoSize = true;
 				_radioButton[i].Size = _radioButton[i].PreferredSize;	// Mono wendet AutoSize hier nicht an
 				gB_Noten.Controls.Add(_radioButton[i]);
-				y +=38;
+				x +=38;
 			}
 			_radioButton[3].Checked = true;										// ein erstes zeichen
 			_programmBereich = rB_1.Text;										// ein erstes zeichen
@@ -405,7 +405,6 @@ namespace InvoiceBook
 			MailMessage msgMail = null;
 			MailAddress fromAddress = null;
 			SmtpClient smtp = null;
-			Exception _Error = null;
 				
 			string _userToken,_mailSubject;
 			_userToken = null;
@@ -419,9 +418,9 @@ namespace InvoiceBook
 					
 				////////////////////////////////////////////////
 				// Übergabewert für Betriebssysteminfo schicken
-				_userToken = "\nComputer-Name: " + SystemInformation.ComputerName.ToString()+
-					"\nUser-Name: "+SystemInformation.UserName.ToString()+
-					"\nDomain-Name: "+SystemInformation.UserDomainName.ToString();
+				_userToken = "\nComputer-Name: " + SystemInformation.ComputerName+
+					"\nUser-Name: "+SystemInformation.UserName+
+					"\nDomain-Name: "+SystemInformation.UserDomainName;
 
 				_mailSubject = "Feedback Due Invoice";      // Betreff für Userstatus
     
@@ -447,8 +446,7 @@ namespace InvoiceBook
 			}
 			catch(Exception err)
 			{
-				_Error = err;
-				MessageBox.Show(_Error.Message,"Fehler beim senden...",MessageBoxButtons.OK,MessageBoxIcon.Hand); 
+				MessageBox.Show(err.Message,"Fehler beim senden...",MessageBoxButtons.OK,MessageBoxIcon.Hand); 
 			}
 		}
 		
@@ -478,11 +476,10 @@ namespace InvoiceBook
 		// _radioboxCheck : Aktuelle Einstellung in Noten
 		private void _radioBoxenCheck()
 		{
-			bool _choice = true;
 			int i;
 			for(i=1;i<7;i++)
 			{
-				if(_radioButton[i].Checked==_choice)
+				if(_radioButton[i].Checked)
 				{
 					_note = i.ToString();
 				}
@@ -525,21 +522,21 @@ namespace InvoiceBook
 		{				
 			if(_windowClose == false)
 			{
-				_transparents +=0.1;		// Werte hinzu
-				if(_transparents>1.0)
+				_opacity +=0.1;		// Werte hinzu
+				if(_opacity>1.0)
 				{
 					_windowClose = true;
 					timer1.Enabled = false;
 				}
 				else
 				{
-					Opacity = _transparents;
+					Opacity = _opacity;
 				}
 			}
 			else
 			{
-				_transparents -=0.1;		// Werte abziehen
-				if(_transparents<0.0)
+				_opacity -=0.1;		// Werte abziehen
+				if(_opacity<0.0)
 				{
 					Opacity = 0;
 					timer1.Enabled = false;
@@ -547,7 +544,7 @@ namespace InvoiceBook
 				}
 				else
 				{
-					Opacity = _transparents;
+					Opacity = _opacity;
 				}
 			}
 		}
