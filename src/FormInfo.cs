@@ -17,7 +17,7 @@ namespace InvoiceBook
 		// Variablen
 		private Point	_mouseCurrentPos,_mouseNewPos,_formPos,_formNewPos;
 		private bool	_mouseDown;
-		private double	_Opacty;
+		private double	_opacity;
 		private bool	_Move;
 		
 		// Methoden
@@ -43,7 +43,7 @@ namespace InvoiceBook
 			// Erforderlich für die Unterstützung des Windows Form-Designers
 			InitializeComponent();
 			
-			_Opacty = 0;
+			_opacity = 0;
 			_mouseDown = false;
 		}
 
@@ -209,20 +209,20 @@ namespace InvoiceBook
 		// Blendet die Form ein
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
-			_Opacty += 0.1;
-			if(_Opacty >= 1.0)
+			_opacity += 0.1;
+			if(_opacity >= 1.0)
 			{
-				_Opacty = 1.0;
+				_opacity = 1.0;
 				timer1.Enabled = false;
 			}
-			Opacity = _Opacty;
+			Opacity = _opacity;
 		}
 		// Blendet die Form aus und schliesst sie
 		private void timer2_Tick(object sender, System.EventArgs e)
 		{
 			timer1.Enabled = false;
-			_Opacty -= 0.1;
-			if(_Opacty <= 0.0)
+			_opacity -= 0.1;
+			if(_opacity <= 0.0)
 			{
 				Opacity = 0;
 				timer2.Enabled = false;
@@ -230,7 +230,7 @@ namespace InvoiceBook
 			}
 			else
 			{
-				Opacity = _Opacty;
+				Opacity = _opacity;
 			}
 		}
 		// Verschieben der rahmenlosen Form über das RegisterLabel
@@ -256,7 +256,6 @@ namespace InvoiceBook
 		// Besucht die Registry-Seite
 		private void pictureBox1_Click(object sender, System.EventArgs e)
 		{
-			Exception _Error = null;
 			try
 			{
 				// Die Internet Adresse wird aufgerufen...
@@ -264,9 +263,8 @@ namespace InvoiceBook
 			}
 			catch(Exception err)
 			{
-				_Error = err;
 				// Error - Message
-				MessageBox.Show(_Error.Message,"Fehler in der Anwendung...",MessageBoxButtons.OK,MessageBoxIcon.Hand);
+				MessageBox.Show(err.Message,"Fehler in der Anwendung...",MessageBoxButtons.OK,MessageBoxIcon.Hand);
 			}
 		}
 		
